@@ -1,0 +1,28 @@
+using UnityEngine;
+using Facebook;
+
+public class ButtonShareHighscore : ButtonScript {
+
+	protected override void Click () {
+		if (GameController.controller.FacebookInitialized) {
+			if (FB.IsLoggedIn) {
+				GameController controller = GameController.controller;
+				int highScore = controller.HighScores [controller.Level].HighScore;
+				FacebookDelegate hsDelegate = this.FBCallback;
+				FB.Feed (
+					link: "http://share.example/",
+					linkName: "I scored " + highScore + " points in level " + controller.Level + " of Yeti Crash",
+					linkCaption: "Try to beat me, if you can!",
+					picture: "http://share.example/external/facebook-share-logo.png",
+					callback: hsDelegate);
+			} else {
+				FB.Login ("public_profile", new FacebookDelegate(this.FBCallback));
+			}
+		}
+	}
+
+	private void FBCallback(FBResult result) {
+		Debug.Log ("FB CallBack");
+	}
+
+}

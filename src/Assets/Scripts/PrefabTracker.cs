@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PrefabTracker : MonoBehaviour {
+
+	public string PrefabName;
+	public ObjectType ObjectType;
+}
