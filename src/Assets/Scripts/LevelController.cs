@@ -102,6 +102,7 @@ public class LevelController : MonoBehaviour {
 				GameController.controller.Save();
 			} else if (this.State == LevelState.Running) {
 				this.TimeStart = Time.timeSinceLevelLoad;
+				this._pauseStartTime = Time.timeSinceLevelLoad;
 				GameController.controller.MusicScript.FadeOut();
 			} else if (this.State == LevelState.Finishing && !this.Collided) {
 				int timeRest = LevelDurationSeconds - Mathf.RoundToInt(Time.timeSinceLevelLoad - this.TimeStart);
