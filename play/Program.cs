@@ -32,7 +32,7 @@ public static class Program {
 		Prefabs();
 		Application.LoadLevel(0);
 		Engine.Frame();
-		Touch held = new Touch();
+		Vector2 held = new Vector2();
 		string line;
 		while (!Application.Quitting && (line = Console.ReadLine()) != null) {
 			string[] words = line.Trim().Split(' ', 2);
@@ -52,12 +52,11 @@ public static class Program {
 				Input.acceleration = new Vector3(float.Parse(arg), 0, 0);
 				break;
 			case "hold":
-				held = new Touch { position = new Vector2(float.Parse(arg), Screen.height / 2), phase = TouchPhase.Stationary };
-				Press(held.position, true);
+				held = new Vector2(float.Parse(arg), Screen.height / 2);
+				Press(held, true);
 				break;
 			case "release":
-				held.phase = TouchPhase.Ended;
-				Press(held.position, false);
+				Press(held, false);
 				break;
 			case "key":
 				Input.KeyDown = Enum.Parse<KeyCode>(arg);
