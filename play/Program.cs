@@ -341,11 +341,13 @@ public static class Program {
 		Add<ButtonGoToShop>(dialog, "Shop", 2.4f, -3);
 	}
 
+	// A level object's prefab, registered under its name; its parts are added after.
 	private static GameObject Thing(string name, ObjectType type, int layer) {
 		GameObject o = Show(Make(name, null, 0, 0), name, layer);
 		PrefabTracker tracker = o.AddComponent<PrefabTracker>();
 		tracker.PrefabName = name;
 		tracker.ObjectType = type;
+		Prefab(o.transform);
 		return o;
 	}
 
@@ -403,7 +405,7 @@ public static class Program {
 		}
 
 		foreach (string obstacle in new[] { "tree", "rock" }) {
-			Prefab(Box(Thing(obstacle, ObjectType.Object, 3)).transform);
+			Box(Thing(obstacle, ObjectType.Object, 3));
 		}
 		Thing("piste", ObjectType.Ground, 0).AddComponent<SpriteSelector>().SpritePath = "Images/Ground/piste";
 		Box(Thing("bonus", ObjectType.Ground, 0)).AddComponent<SpriteSelector>().SpritePath = "Images/Ground/bonus";
@@ -428,8 +430,5 @@ public static class Program {
 		mover.Speed = 1;
 		mover.Running = true;
 		mover.Loopback = true;
-		foreach (string name in new[] { "piste", "bonus", "snowman", "flag", "yeti", "penguin" }) {
-			Prefab(Engine.Objects.Last(o => o.name == name).transform);
-		}
 	}
 }
