@@ -197,7 +197,7 @@ public static class Program {
 		o.AddComponent<MeshRenderer>();
 		o.AddComponent<TextMesh>();
 		TextRender layer = o.AddComponent<TextRender>();
-		layer.SortingLayarID = 4;
+		layer.SortingLayerID = 4;
 		layer.SortingOrder = 1;
 		return o;
 	}

@@ -13,12 +13,12 @@ public class ButtonNextLevel : ButtonScript {
 			Debug.Log (level [0]);
 			Debug.Log (int.Parse (level [1]));
 			Debug.Log (int.Parse (level [1]) + 1);
-			string nextLeve = level[0] + "-" + (int.Parse(level[1]) + 1);
-			Debug.Log (nextLeve);
-			TextAsset nextLevel = Resources.Load<TextAsset>("Levels/level" + nextLeve);
+			string nextLevelName = level[0] + "-" + (int.Parse(level[1]) + 1);
+			Debug.Log (nextLevelName);
+			TextAsset nextLevel = Resources.Load<TextAsset>("Levels/level" + nextLevelName);
 			if(nextLevel != null)
 			{
-				_nextLevel = nextLeve;;
+				_nextLevel = nextLevelName;
 			}
 		}
 		#endregion

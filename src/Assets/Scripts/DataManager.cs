@@ -35,8 +35,8 @@ public class DataManager {
 		TextAsset[] levelTexts = Resources.LoadAll<TextAsset> ("Levels");
 		Dictionary<string, HighScoreLevel> highScores = new Dictionary<string, HighScoreLevel> ();
 
-		foreach (TextAsset status in levelTexts) {
-			string currentName = status.name.Replace("level", string.Empty);
+		foreach (TextAsset levelText in levelTexts) {
+			string currentName = levelText.name.Replace("level", string.Empty);
 
 			HighScoreLevel level = new HighScoreLevel ();
 			level.Status = LevelStatus.Closed;
