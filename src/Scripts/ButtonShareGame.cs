@@ -5,7 +5,6 @@ public class ButtonShareGame : ButtonScript {
 	protected override void Click () {
 		if (GameController.controller.FacebookInitialized) {
 			if (FB.IsLoggedIn) {
-				Facebook.FacebookDelegate callback = FBCallback;
 				FB.Feed(
 				        string.Empty,
 				        "http://winter-game.example/",
@@ -18,7 +17,7 @@ public class ButtonShareGame : ButtonScript {
 				        string.Empty,
 				        string.Empty,
 						null,
-				        callback);
+				        FBCallback);
 			} else {
 				FB.Login("public_profile", FBCallback);
 			}

@@ -16,7 +16,6 @@ public class DebugTools : MonoBehaviour {
 			if (GameController.controller.FacebookInitialized) {
 				if (FB.IsLoggedIn) {
 					if (GUI.Button(new Rect(10, 110, 110, 40), "Facebook post feed")) {
-						Facebook.FacebookDelegate callback = FBCallback;
 						FB.Feed(
 						        string.Empty,
 						        "http://winter-game.example/",
@@ -29,7 +28,7 @@ public class DebugTools : MonoBehaviour {
 						        string.Empty,
 						        string.Empty,
 								null,
-						        callback);
+						        FBCallback);
 					}
 				} else if (GUI.Button(new Rect(10, 60, 110, 40), "Facebook login")) {
 					FB.Login("public_profile,publish_actions", FBCallback);

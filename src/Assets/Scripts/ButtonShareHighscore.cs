@@ -1,5 +1,4 @@
 using UnityEngine;
-using Facebook;
 
 public class ButtonShareHighscore : ButtonScript {
 
@@ -8,15 +7,14 @@ public class ButtonShareHighscore : ButtonScript {
 			if (FB.IsLoggedIn) {
 				GameController controller = GameController.controller;
 				int highScore = controller.HighScores [controller.Level].HighScore;
-				FacebookDelegate hsDelegate = this.FBCallback;
 				FB.Feed (
 					link: "http://share.example/",
 					linkName: "I scored " + highScore + " points in level " + controller.Level + " of Yeti Crash",
 					linkCaption: "Try to beat me, if you can!",
 					picture: "http://share.example/external/facebook-share-logo.png",
-					callback: hsDelegate);
+					callback: this.FBCallback);
 			} else {
-				FB.Login ("public_profile", new FacebookDelegate(this.FBCallback));
+				FB.Login ("public_profile", this.FBCallback);
 			}
 		}
 	}
